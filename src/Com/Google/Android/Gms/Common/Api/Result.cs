@@ -1,0 +1,9 @@
+namespace Com.Google.Android.Gms.Common.Api
+{
+	public interface Result
+	{
+		//Interface methods
+		
+		Status getStatus();
+	}
+}

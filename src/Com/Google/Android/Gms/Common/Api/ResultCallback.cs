@@ -1,0 +1,9 @@
+namespace Com.Google.Android.Gms.Common.Api
+{
+	public interface ResultCallback<R> where R:Com.Google.Android.Gms.Common.Api.Result
+	{
+		//Interface methods
+		
+		void onResult(R arg_Result_1);
+	}
+}

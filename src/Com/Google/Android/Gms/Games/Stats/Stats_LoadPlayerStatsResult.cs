@@ -1,0 +1,9 @@
+namespace Com.Google.Android.Gms.Games.Stats
+{
+	public interface Stats_LoadPlayerStatsResult:Com.Google.Android.Gms.Common.Api.Result
+	{
+		//Interface methods
+		
+		PlayerStats getPlayerStats();
+	}
+}
