@@ -1,9 +1,6 @@
 using System;
 using GooglePlayGames.BasicApi;
-using GooglePlayGames.BasicApi.Multiplayer;
-using GooglePlayGames.BasicApi.Nearby;
 using UnityEngine;
-using GooglePlayGames.OurUtils;
 
 
 namespace GooglePlayGames
