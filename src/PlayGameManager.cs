@@ -343,6 +343,10 @@ public class PlayGameManager : MonoBehaviour {
 		m_bFinishGame = false;
 		m_fFinishGameMessageTime = 0.0f;
 
+		// Revive : one a round
+		m_bOneApplyRevivePlayGame = false;
+		m_bShowReviveMessage = false;
+
 		StartMessage.text = "3";
 		StartMessage.transform.gameObject.SetActive( true );
 

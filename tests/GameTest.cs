@@ -42,6 +42,29 @@ public abstract class GameTest : IDisposable
 		Until( () => scene.PlayGameManagerPointer.IsPlayGame() && scene.StartMessage.gameObject.activeSelf == false );
 	}
 
+	// The ball tags of the paddle on screen and of another colour.
+	protected string Own
+	{
+		get { return scene.Players.First( player => player.activeSelf ).name.Replace( "Player", "Ball" ); }
+	}
+
+	protected string Other
+	{
+		get { return Own == "Ball_Red" ? "Ball_Green" : "Ball_Red"; }
+	}
+
+	// Catches balls of another colour until the hearts run out; the seed then picks the revive
+	// popup or the menu.
+	protected void LoseAllHearts( bool bRevivePopup )
+	{
+		while( scene.PlayGameManagerPointer.GetCurrentHeartCount() > 0 )
+		{
+			Until( () => scene.Balls().Any( ball => ball.tag == Other ) );
+			UnityEngine.Random.InitState( bRevivePopup ? 0 : 1 );
+			scene.Catch( Other );
+		}
+	}
+
 	protected void Until( Func<bool> done )
 	{
 		for( int i = 0; done() == false; ++i )
