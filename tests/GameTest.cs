@@ -65,12 +65,39 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
-	protected void Until( Func<bool> done )
+	// Catches the first ball with that tag as soon as one is in flight.
+	protected void Catch( string tag )
 	{
-		for( int i = 0; done() == false; ++i )
+		Until( () => scene.Balls().Any( ball => ball.tag == tag ) );
+		scene.Catch( tag );
+	}
+
+	protected void CatchLetters()
+	{
+		foreach( string letter in new[] { "C_1", "a", "t", "C_2", "h" } )
 		{
-			Assert.True( i < 60000, "not within 1000 s" );
+			Catch( "Bonus_" + letter );
+		}
+	}
+
+	// Plays a round and ends it from the pause popup; back on the menu.
+	protected void PlayRound()
+	{
+		Play();
+		scene.Click( "PauseGame" );
+		scene.Click( "Backtomenu" );
+		Until( () => scene.UI_Select.activeSelf );
+	}
+
+	// Runs frames until done; gives how many.
+	protected int Until( Func<bool> done )
+	{
+		int frames = 0;
+		for( ; done() == false; ++frames )
+		{
+			Assert.True( frames < 60000, "not within 1000 s" );
 			scene.Frame();
 		}
+		return frames;
 	}
 }

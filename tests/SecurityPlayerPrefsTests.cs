@@ -1,4 +1,7 @@
+using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using ObnoTro;
 using Xunit;
@@ -36,5 +39,31 @@ public class SecurityPlayerPrefsTests
 		string guid = SecurityPlayerPrefs.GenerateGuidString();
 		Assert.Matches( "^[A-Za-z0-9]{1,22}$", guid );
 		Assert.NotEqual( guid, SecurityPlayerPrefs.GenerateGuidString() );
+	}
+
+	[Fact]
+	public void NothingIsSavedBeforeInitAndAMissingKeyGivesTheDefault()
+	{
+		FieldInfo seedKey = typeof( SecurityPlayerPrefs ).GetField( "s_seedKeyBytes", BindingFlags.NonPublic | BindingFlags.Static );
+		object seedKeyBytes = seedKey.GetValue( null );
+		seedKey.SetValue( null, null );
+		SecurityPlayerPrefs.SetString( "early", "saved" );
+		seedKey.SetValue( null, seedKeyBytes );
+
+		Assert.Equal( "default", SecurityPlayerPrefs.GetString( "early", "default" ) );
+	}
+
+	[Fact]
+	public void GenerateRandomKeyRefusesBadArgumentsAndUsesOnlyTheAllowedCharacters()
+	{
+		Assert.Throws<ArgumentOutOfRangeException>( () => SecurityPlayerPrefs.GenerateRandomKey( -1 ) );
+		Assert.Throws<ArgumentException>( () => SecurityPlayerPrefs.GenerateRandomKey( 4, "" ) );
+		string tooMany = new string( Enumerable.Range( 0, 257 ).Select( i => (char)i ).ToArray() );
+		Assert.Throws<ArgumentException>( () => SecurityPlayerPrefs.GenerateRandomKey( 4, tooMany ) );
+
+		string key = SecurityPlayerPrefs.GenerateRandomKey( 300, "abba" );
+		Assert.Matches( "^[ab]{300}$", key );
+		Assert.Contains( 'a', key );
+		Assert.Contains( 'b', key );
 	}
 }
