@@ -79,10 +79,15 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
-	// Plays a round and ends it from the pause popup; back on the menu.
 	protected void PlayRound()
 	{
 		Play();
+		EndRound();
+	}
+
+	// Ends the round from the pause popup; back on the menu.
+	protected void EndRound()
+	{
 		scene.Click( "PauseGame" );
 		scene.Click( "Backtomenu" );
 		Until( () => scene.UI_Select.activeSelf );

@@ -207,9 +207,7 @@ public class JobTests : GameTest
 		scene.Command( "escape" );
 		Assert.StartsWith( "shown: UI_PlayGame\n", Screen );
 
-		scene.Click( "PauseGame" );
-		scene.Click( "Backtomenu" );
-		Until( () => scene.UI_Select.activeSelf );
+		EndRound();
 		scene.Command( "escape" );
 		scene.Click( "QuitApplication" );
 		Assert.True( scene.m_bQuit );
