@@ -232,10 +232,10 @@ namespace ObnoTro
 				byte[] hashedKeyBytes	= sha.ComputeHash( originalKeyBytes );
 				encryptedKey			= Convert.ToBase64String( hashedKeyBytes );
 
-				TripleDESCryptoServiceProvider	des	= new TripleDESCryptoServiceProvider();
+				using TripleDESCryptoServiceProvider	des	= new TripleDESCryptoServiceProvider();
 				des.Key		= _Make3DesSecretKey( hashedKeyBytes );
 				des.Mode	= CipherMode.ECB;
-				ICryptoTransform	desEncryptor		= des.CreateEncryptor();
+				using ICryptoTransform	desEncryptor		= des.CreateEncryptor();
 				byte[] encryptedValueBytes				= desEncryptor.TransformFinalBlock( valueBytes, 0, valueBytes.Length );
 				encryptedValue							= Convert.ToBase64String( encryptedValueBytes );
 			}
@@ -249,6 +249,10 @@ namespace ObnoTro
 		/// </summary>
 		private static byte[] _GetString( string key )
 		{
+			if( !_IsValidSeedKey( s_seedKeyBytes ) ) {
+				return null;
+			}
+
 			byte[] plainValueBytes = null;
 			using( SHA1Managed sha = new SHA1Managed() ) {
 				byte[] originalKeyBytes	= Encoding.UTF8.GetBytes( key );
@@ -259,13 +263,19 @@ namespace ObnoTro
 				}
 
 				string encryptedValue		= PlayerPrefs.GetString( encryptedKey );
-				byte[] encryptedValueBytes	= System.Convert.FromBase64String( encryptedValue );
+				try {
+					byte[] encryptedValueBytes	= System.Convert.FromBase64String( encryptedValue );
 
-				TripleDESCryptoServiceProvider	des	= new TripleDESCryptoServiceProvider();
-				des.Key		= _Make3DesSecretKey( hashedKeyBytes );
-				des.Mode	= CipherMode.ECB;
-				ICryptoTransform	desEncryptor		= des.CreateDecryptor();
-				plainValueBytes							= desEncryptor.TransformFinalBlock( encryptedValueBytes, 0, encryptedValueBytes.Length );
+					using TripleDESCryptoServiceProvider	des	= new TripleDESCryptoServiceProvider();
+					des.Key		= _Make3DesSecretKey( hashedKeyBytes );
+					des.Mode	= CipherMode.ECB;
+					using ICryptoTransform	desEncryptor		= des.CreateDecryptor();
+					plainValueBytes							= desEncryptor.TransformFinalBlock( encryptedValueBytes, 0, encryptedValueBytes.Length );
+				} catch( FormatException ) {
+					return null;
+				} catch( CryptographicException ) {
+					return null;
+				}
 			}
 			return plainValueBytes;
 		}
