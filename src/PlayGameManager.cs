@@ -568,10 +568,6 @@ public class PlayGameManager : MonoBehaviour {
 		m_bFinishBonusTime = false;
 		m_fFinishBonusTimeTimer = 0.0f;
 
-		// Each bonus round lengthens the next by 3 s: 10 s the first time, 13 s the second, then
-		// 16 s. The target is only set back to 10 in Start.
-		m_fBonusTimeTargetTimer = m_fBonusTimeTargetTimer + 3.0f;
-
 		UIBonusTimePointer.SetActive( true );
 	}
 
@@ -640,6 +636,10 @@ public class PlayGameManager : MonoBehaviour {
 	{
 		m_bFinishBonusTime = true;
 		m_fFinishBonusTimeTimer = 0.0f;
+
+		// Each bonus round lengthens the next by 3 s: 10 s the first time, 13 s the second, then
+		// 16 s. The target is only set back to 10 in Start.
+		m_fBonusTimeTargetTimer = m_fBonusTimeTargetTimer + 3.0f;
 
 		BonusTextPointer.ClearTextStatus();
 	}

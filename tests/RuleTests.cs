@@ -66,7 +66,7 @@ public class RuleTests : GameTest
 	{
 		Start();
 		Play();
-		foreach( int seconds in new[] { 13, 16 } )
+		foreach( int seconds in new[] { 10, 13 } )
 		{
 			CatchLetters();
 			Assert.InRange( Until( () => Screen.Contains( "UI_BonusTime" ) == false ), 119, 121 );
