@@ -143,6 +143,7 @@ public class JobTests : GameTest
 		Until( () => scene.UI_Select.activeSelf );
 		Play();
 		LoseAllHearts( true );
+		Assert.Contains( "shown: UI_PlayGame UI_RevivePopup\n", Screen );
 		scene.Click( "NoRevive" );
 		Assert.Contains( "shown: UI_PlayGame\nmessage: FINISH", Screen );
 	}
