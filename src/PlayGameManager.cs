@@ -393,7 +393,7 @@ public class PlayGameManager : MonoBehaviour {
 		return m_bPlayGame;
 	}
 
-	public bool IsPuaseGame()
+	public bool IsPauseGame()
 	{
 		return m_bPauseGame;
 	}
@@ -430,7 +430,7 @@ public class PlayGameManager : MonoBehaviour {
 		RefreshHeart();
 	}
 
-	public void SubtracHeart()
+	public void SubtractHeart()
 	{
 		--m_nCurrentHeartCount;
 		RefreshHeart();
@@ -438,7 +438,7 @@ public class PlayGameManager : MonoBehaviour {
 		// not end it again.
 		if( m_nCurrentHeartCount == 0 )
 		{
-			CleartAllShotBall();
+			ClearAllShotBall();
 
 			// After one revive in a round, the next time hearts run out the game goes back to the
 			// menu.
@@ -463,7 +463,7 @@ public class PlayGameManager : MonoBehaviour {
 		}
 	}
 
-	public void CleartAllShotBall()
+	public void ClearAllShotBall()
 	{
 		GameObject[] GameObjects_Red		= GameObject.FindGameObjectsWithTag( "Ball_Red" );
 		GameObject[] GameObjects_Green		= GameObject.FindGameObjectsWithTag( "Ball_Green" );
@@ -696,7 +696,7 @@ public class PlayGameManager : MonoBehaviour {
 		AddHeart();
 
 		m_bShowReviveMessage = false;
-		// This marks the round as already revived, so SubtracHeart sends the next loss straight to
+		// This marks the round as already revived, so SubtractHeart sends the next loss straight to
 		// the menu.
 		m_bOneApplyRevivePlayGame = true;
 		m_bReviveHide = true;

@@ -35,12 +35,12 @@ public class PlayerControl : MonoBehaviour
 				bOnPlayerPositionBar = false;
 				fOnPlayerPositionBarTime = 0.0f;
 				Color NewColor = new Color( 1.0f, 1.0f, 1.0f, 20.0f / 255.0f );
-				SetPlayerPositonBarColor( NewColor );
+				SetPlayerPositionBarColor( NewColor );
 			}
 		}
 	}
 
-	void SetPlayerPositonBarColor( Color color )
+	void SetPlayerPositionBarColor( Color color )
 	{
 		Renderer rend = PlayerPositionBarMaterial.GetComponent<Renderer>();
 		rend.material.color = color;
@@ -89,7 +89,7 @@ public class PlayerControl : MonoBehaviour
 					playerScore.AddScore( 1 );
 					playerScore.AddCombo( 1 );
 					Color NewColor = new Color( 1.0f, 0.0f, 0.0f, 150.0f / 255.0f );
-					SetPlayerPositonBarColor( NewColor );
+					SetPlayerPositionBarColor( NewColor );
 					bOnPlayerPositionBar = true;
 					fOnPlayerPositionBarTime = 0.0f;
 					EffectSoundPlayPointer.PlayEffectSound( Sound_EffectPlay.EFFECT_SOUND.ES_CATCH_BALL );
@@ -104,7 +104,7 @@ public class PlayerControl : MonoBehaviour
 					playerScore.AddCombo( 30 );
 					playerScore.AddScore( 10 );
 					Color NewColor = new Color( 1.0f, 1.0f, 1.0f, 150.0f / 255.0f );
-					SetPlayerPositonBarColor( NewColor );
+					SetPlayerPositionBarColor( NewColor );
 					bOnPlayerPositionBar = true;
 					fOnPlayerPositionBarTime = 0.0f;
 					EffectSoundPlayPointer.PlayEffectSound( Sound_EffectPlay.EFFECT_SOUND.ES_RAINBOW_BALL );
@@ -114,7 +114,7 @@ public class PlayerControl : MonoBehaviour
 			{
 				// This branch calls playerScore without the null check that the scoring branches
 				// use.
-				PlayerGameManagerPointer.SubtracHeart();
+				PlayerGameManagerPointer.SubtractHeart();
 				playerScore.ResetCombo();
 				PlayerGameManagerPointer.ShowDeadParticle( col.collider.gameObject.transform.localPosition );
 				EffectSoundPlayPointer.PlayEffectSound( Sound_EffectPlay.EFFECT_SOUND.ES_DEAD_BALL );
@@ -155,7 +155,7 @@ public class PlayerControl : MonoBehaviour
 					playerScore.AddScore( 1 );
 					playerScore.AddCombo( 1 );
 					Color NewColor = new Color( 74.0f / 255.0f, 229.0f / 255.0f, 0.0f / 255.0f, 150.0f / 255.0f );
-					SetPlayerPositonBarColor( NewColor );
+					SetPlayerPositionBarColor( NewColor );
 					bOnPlayerPositionBar = true;
 					fOnPlayerPositionBarTime = 0.0f;
 					EffectSoundPlayPointer.PlayEffectSound( Sound_EffectPlay.EFFECT_SOUND.ES_CATCH_BALL );
@@ -168,7 +168,7 @@ public class PlayerControl : MonoBehaviour
 					playerScore.AddCombo( 30 );
 					playerScore.AddScore( 10 );
 					Color NewColor = new Color( 1.0f, 1.0f, 1.0f, 150.0f / 255.0f );
-					SetPlayerPositonBarColor( NewColor );
+					SetPlayerPositionBarColor( NewColor );
 					bOnPlayerPositionBar = true;
 					fOnPlayerPositionBarTime = 0.0f;
 					EffectSoundPlayPointer.PlayEffectSound( Sound_EffectPlay.EFFECT_SOUND.ES_RAINBOW_BALL );
@@ -176,7 +176,7 @@ public class PlayerControl : MonoBehaviour
 			}
 			else
 			{
-				PlayerGameManagerPointer.SubtracHeart();
+				PlayerGameManagerPointer.SubtractHeart();
 				playerScore.ResetCombo();
 				PlayerGameManagerPointer.ShowDeadParticle( col.collider.gameObject.transform.localPosition );
 				EffectSoundPlayPointer.PlayEffectSound( Sound_EffectPlay.EFFECT_SOUND.ES_DEAD_BALL );
@@ -217,7 +217,7 @@ public class PlayerControl : MonoBehaviour
 					playerScore.AddScore( 1 );
 					playerScore.AddCombo( 1 );
 					Color NewColor = new Color( 0.0f, 128.0f / 255.0f, 1.0f, 150.0f / 255.0f );
-					SetPlayerPositonBarColor( NewColor );
+					SetPlayerPositionBarColor( NewColor );
 					bOnPlayerPositionBar = true;
 					fOnPlayerPositionBarTime = 0.0f;
 					EffectSoundPlayPointer.PlayEffectSound( Sound_EffectPlay.EFFECT_SOUND.ES_CATCH_BALL );
@@ -230,7 +230,7 @@ public class PlayerControl : MonoBehaviour
 					playerScore.AddCombo( 30 );
 					playerScore.AddScore( 10 );
 					Color NewColor = new Color( 1.0f, 1.0f, 1.0f, 150.0f / 255.0f );
-					SetPlayerPositonBarColor( NewColor );
+					SetPlayerPositionBarColor( NewColor );
 					bOnPlayerPositionBar = true;
 					fOnPlayerPositionBarTime = 0.0f;
 					EffectSoundPlayPointer.PlayEffectSound( Sound_EffectPlay.EFFECT_SOUND.ES_RAINBOW_BALL );
@@ -238,7 +238,7 @@ public class PlayerControl : MonoBehaviour
 			}
 			else
 			{
-				PlayerGameManagerPointer.SubtracHeart();
+				PlayerGameManagerPointer.SubtractHeart();
 				playerScore.ResetCombo();
 				PlayerGameManagerPointer.ShowDeadParticle( col.collider.gameObject.transform.localPosition );
 				EffectSoundPlayPointer.PlayEffectSound( Sound_EffectPlay.EFFECT_SOUND.ES_DEAD_BALL );

@@ -43,7 +43,7 @@ public class ShotBallManager: MonoBehaviour
 	private float fBonusTextIndexTargetTimer = 18.0f;
 	public Image HeartEnergyBar;
 	private int ShotBallCount= 0;
-	private int TartgetHeartShotBallCount;
+	private int TargetHeartShotBallCount;
 
 	void Start () {
 
@@ -65,7 +65,7 @@ public class ShotBallManager: MonoBehaviour
 		AddForceTargetTime = 0.5f;
 
 		ShotBallCount = 0;
-		TartgetHeartShotBallCount = 100;
+		TargetHeartShotBallCount = 100;
 
 
 		nPlayLevel = 1;
@@ -86,7 +86,7 @@ public class ShotBallManager: MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		if(!PlayGameManagerPointer.IsPlayGame() || PlayGameManagerPointer.IsPuaseGame() )
+		if(!PlayGameManagerPointer.IsPlayGame() || PlayGameManagerPointer.IsPauseGame() )
 			return;
 
 		if( PlayGameManagerPointer.IsReviveMessage() )
@@ -202,7 +202,7 @@ public class ShotBallManager: MonoBehaviour
 
 					// 연속 볼 기회 
 					ShotBallCount ++;
-					if(ShotBallCount >= TartgetHeartShotBallCount )
+					if(ShotBallCount >= TargetHeartShotBallCount )
 					{
 						ShotBallCount = 0;
 
@@ -217,10 +217,10 @@ public class ShotBallManager: MonoBehaviour
 
 						if(ShotSpeed == MaxShotSpeed)
 						{
-							TartgetHeartShotBallCount = TartgetHeartShotBallCount + 20;
+							TargetHeartShotBallCount = TargetHeartShotBallCount + 20;
 						}
 					}
-					HeartEnergyBar.rectTransform.sizeDelta = new Vector3(10,  855 * ((float)ShotBallCount / (float)TartgetHeartShotBallCount ) );
+					HeartEnergyBar.rectTransform.sizeDelta = new Vector3(10,  855 * ((float)ShotBallCount / (float)TargetHeartShotBallCount ) );
 
 					if(isbonustext )
 					{
