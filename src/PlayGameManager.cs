@@ -87,7 +87,7 @@ public class PlayGameManager : MonoBehaviour {
 	private bool m_bOneApplyRevivePlayGame;			// true : 한판 다하고 실패시엔 죽음
 	private bool m_bShowReviveMessage;
 	private bool m_bReviveHide;
-	private float m_fReviveHideTargetTimer;
+	private float m_fReviveHideTimer;
 
 	void Awake()
 	{
@@ -132,7 +132,7 @@ public class PlayGameManager : MonoBehaviour {
 		m_bOneApplyRevivePlayGame = false;
 		m_bShowReviveMessage = false;
 		m_bReviveHide = false;
-		m_fReviveHideTargetTimer = 0.0f;
+		m_fReviveHideTimer = 0.0f;
 
 		// Read It, Sign in GPGS
 		UIGPGSShowLeaderboard.SetActive( false );
@@ -280,11 +280,11 @@ public class PlayGameManager : MonoBehaviour {
 
 				if( m_bReviveHide == true )
 				{
-					m_fReviveHideTargetTimer = m_fReviveHideTargetTimer + Time.deltaTime;
-					if( m_fReviveHideTargetTimer >= 2.0f )
+					m_fReviveHideTimer = m_fReviveHideTimer + Time.deltaTime;
+					if( m_fReviveHideTimer >= 2.0f )
 					{
 						m_bReviveHide = false;
-						m_fReviveHideTargetTimer = 0.0f;
+						m_fReviveHideTimer = 0.0f;
 					}
 				}
 			}
@@ -294,7 +294,7 @@ public class PlayGameManager : MonoBehaviour {
 	// 게임 시작
 	public void StartPlay()
 	{
-		Vector3 MousePos = new Vector3( 0.0f, 0.0f, 0.0f );
+		Vector3 PlayerPos = new Vector3( 0.0f, 0.0f, 0.0f );
 
 		// A particle is spawned at z = 10000 when play starts, away from the play area.
 		ShowDeadParticle( new Vector3( 0.0f, 0.0f, 10000.0f ) );
@@ -310,8 +310,8 @@ public class PlayGameManager : MonoBehaviour {
 			PlayerGreen_Pointer.SetActive( false );
 			PlayerBlue_Pointer.SetActive( false );
 			StartMessage.color = new Color( 255.0f / 255.0f, 24.0f / 255.0f, 35.0f / 255.0f );
-			MousePos = PlayerRed_Pointer.transform.localPosition;
-			PlayerRed_Pointer.transform.localPosition = new Vector3( 0.0f, MousePos.y, MousePos.z );
+			PlayerPos = PlayerRed_Pointer.transform.localPosition;
+			PlayerRed_Pointer.transform.localPosition = new Vector3( 0.0f, PlayerPos.y, PlayerPos.z );
 		}
 		else if( CatchBallType == CATCH_BALL_TYPE.BALL_GREEN )
 		{
@@ -319,8 +319,8 @@ public class PlayGameManager : MonoBehaviour {
 			PlayerGreen_Pointer.SetActive( true );
 			PlayerBlue_Pointer.SetActive( false );
 			StartMessage.color = new Color( 0.3f, 1.0f, 0.3f );
-			MousePos = PlayerGreen_Pointer.transform.localPosition;
-			PlayerGreen_Pointer.transform.localPosition = new Vector3( 0.0f, MousePos.y, MousePos.z );
+			PlayerPos = PlayerGreen_Pointer.transform.localPosition;
+			PlayerGreen_Pointer.transform.localPosition = new Vector3( 0.0f, PlayerPos.y, PlayerPos.z );
 		}
 		else if( CatchBallType == CATCH_BALL_TYPE.BALL_BLUE )
 		{
@@ -328,8 +328,8 @@ public class PlayGameManager : MonoBehaviour {
 			PlayerGreen_Pointer.SetActive( false );
 			PlayerBlue_Pointer.SetActive( true );
 			StartMessage.color = new Color( 20.0f / 255.0f, 167.0f / 255.0f, 255.0f / 255.0f );
-			MousePos = PlayerBlue_Pointer.transform.localPosition;
-			PlayerBlue_Pointer.transform.localPosition = new Vector3( 0.0f, MousePos.y, MousePos.z );
+			PlayerPos = PlayerBlue_Pointer.transform.localPosition;
+			PlayerBlue_Pointer.transform.localPosition = new Vector3( 0.0f, PlayerPos.y, PlayerPos.z );
 		}
 
 		m_nCurrentHeartCount = m_nMaxHeartCount;
@@ -700,7 +700,7 @@ public class PlayGameManager : MonoBehaviour {
 		// the menu.
 		m_bOneApplyRevivePlayGame = true;
 		m_bReviveHide = true;
-		m_fReviveHideTargetTimer = 0.0f;
+		m_fReviveHideTimer = 0.0f;
 
 	}
 	#endregion

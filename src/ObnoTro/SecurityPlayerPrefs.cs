@@ -269,8 +269,8 @@ namespace ObnoTro
 					using TripleDESCryptoServiceProvider	des	= new TripleDESCryptoServiceProvider();
 					des.Key		= _Make3DesSecretKey( hashedKeyBytes );
 					des.Mode	= CipherMode.ECB;
-					using ICryptoTransform	desEncryptor		= des.CreateDecryptor();
-					plainValueBytes							= desEncryptor.TransformFinalBlock( encryptedValueBytes, 0, encryptedValueBytes.Length );
+					using ICryptoTransform	desDecryptor		= des.CreateDecryptor();
+					plainValueBytes							= desDecryptor.TransformFinalBlock( encryptedValueBytes, 0, encryptedValueBytes.Length );
 				} catch( FormatException ) {
 					return null;
 				} catch( CryptographicException ) {
