@@ -204,8 +204,7 @@ public class PlayGameManager : MonoBehaviour {
 				UIManagerPointer.FinishGame();
 
 				// check UnityAds
-				bool BestFlag = UnityAdsPointer.IsShowNoMoneyAds();
-				if( BestFlag == true )
+				if( UnityAdsPointer.IsShowNoMoneyAds() == true )
 				{
 					UnityAdsPointer.ShowNoMoneyAd();
 				}
@@ -449,8 +448,7 @@ public class PlayGameManager : MonoBehaviour {
 			else
 			{
 				// 살리기
-				int nRandomValue = Random.Range( 0, 2 );
-				if( nRandomValue == 1 )
+				if( Random.Range( 0, 2 ) == 1 )
 				{
 					ShowRevivePopupMessage();
 				}
@@ -680,8 +678,7 @@ public class PlayGameManager : MonoBehaviour {
 		UIReviveMessagePointer.SetActive( false );
 
 		// If the rewarded ad cannot be shown, the revive is dropped and play returns to the menu.
-		bool Best = UnityAdsPointer.ShowMoneyAd();
-		if( Best == false )
+		if( UnityAdsPointer.ShowMoneyAd() == false )
 		{
 			UIManagerPointer.Backtomenu();
 		}

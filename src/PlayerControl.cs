@@ -34,16 +34,14 @@ public class PlayerControl : MonoBehaviour
 			{
 				bOnPlayerPositionBar = false;
 				fOnPlayerPositionBarTime = 0.0f;
-				Color NewColor = new Color( 1.0f, 1.0f, 1.0f, 20.0f / 255.0f );
-				SetPlayerPositionBarColor( NewColor );
+				SetPlayerPositionBarColor( new Color( 1.0f, 1.0f, 1.0f, 20.0f / 255.0f ) );
 			}
 		}
 	}
 
 	void SetPlayerPositionBarColor( Color color )
 	{
-		Renderer rend = PlayerPositionBarMaterial.GetComponent<Renderer>();
-		rend.material.color = color;
+		PlayerPositionBarMaterial.GetComponent<Renderer>().material.color = color;
 	}
 
 	void OnCollisionEnter( Collision col )
@@ -88,8 +86,7 @@ public class PlayerControl : MonoBehaviour
 				{
 					playerScore.AddScore( 1 );
 					playerScore.AddCombo( 1 );
-					Color NewColor = new Color( 1.0f, 0.0f, 0.0f, 150.0f / 255.0f );
-					SetPlayerPositionBarColor( NewColor );
+					SetPlayerPositionBarColor( new Color( 1.0f, 0.0f, 0.0f, 150.0f / 255.0f ) );
 					bOnPlayerPositionBar = true;
 					fOnPlayerPositionBarTime = 0.0f;
 					EffectSoundPlayPointer.PlayEffectSound( Sound_EffectPlay.EFFECT_SOUND.ES_CATCH_BALL );
@@ -103,8 +100,7 @@ public class PlayerControl : MonoBehaviour
 				{
 					playerScore.AddCombo( 30 );
 					playerScore.AddScore( 10 );
-					Color NewColor = new Color( 1.0f, 1.0f, 1.0f, 150.0f / 255.0f );
-					SetPlayerPositionBarColor( NewColor );
+					SetPlayerPositionBarColor( new Color( 1.0f, 1.0f, 1.0f, 150.0f / 255.0f ) );
 					bOnPlayerPositionBar = true;
 					fOnPlayerPositionBarTime = 0.0f;
 					EffectSoundPlayPointer.PlayEffectSound( Sound_EffectPlay.EFFECT_SOUND.ES_RAINBOW_BALL );
@@ -154,8 +150,7 @@ public class PlayerControl : MonoBehaviour
 				{
 					playerScore.AddScore( 1 );
 					playerScore.AddCombo( 1 );
-					Color NewColor = new Color( 74.0f / 255.0f, 229.0f / 255.0f, 0.0f / 255.0f, 150.0f / 255.0f );
-					SetPlayerPositionBarColor( NewColor );
+					SetPlayerPositionBarColor( new Color( 74.0f / 255.0f, 229.0f / 255.0f, 0.0f / 255.0f, 150.0f / 255.0f ) );
 					bOnPlayerPositionBar = true;
 					fOnPlayerPositionBarTime = 0.0f;
 					EffectSoundPlayPointer.PlayEffectSound( Sound_EffectPlay.EFFECT_SOUND.ES_CATCH_BALL );
@@ -167,8 +162,7 @@ public class PlayerControl : MonoBehaviour
 				{
 					playerScore.AddCombo( 30 );
 					playerScore.AddScore( 10 );
-					Color NewColor = new Color( 1.0f, 1.0f, 1.0f, 150.0f / 255.0f );
-					SetPlayerPositionBarColor( NewColor );
+					SetPlayerPositionBarColor( new Color( 1.0f, 1.0f, 1.0f, 150.0f / 255.0f ) );
 					bOnPlayerPositionBar = true;
 					fOnPlayerPositionBarTime = 0.0f;
 					EffectSoundPlayPointer.PlayEffectSound( Sound_EffectPlay.EFFECT_SOUND.ES_RAINBOW_BALL );
@@ -216,8 +210,7 @@ public class PlayerControl : MonoBehaviour
 				{
 					playerScore.AddScore( 1 );
 					playerScore.AddCombo( 1 );
-					Color NewColor = new Color( 0.0f, 128.0f / 255.0f, 1.0f, 150.0f / 255.0f );
-					SetPlayerPositionBarColor( NewColor );
+					SetPlayerPositionBarColor( new Color( 0.0f, 128.0f / 255.0f, 1.0f, 150.0f / 255.0f ) );
 					bOnPlayerPositionBar = true;
 					fOnPlayerPositionBarTime = 0.0f;
 					EffectSoundPlayPointer.PlayEffectSound( Sound_EffectPlay.EFFECT_SOUND.ES_CATCH_BALL );
@@ -229,8 +222,7 @@ public class PlayerControl : MonoBehaviour
 				{
 					playerScore.AddCombo( 30 );
 					playerScore.AddScore( 10 );
-					Color NewColor = new Color( 1.0f, 1.0f, 1.0f, 150.0f / 255.0f );
-					SetPlayerPositionBarColor( NewColor );
+					SetPlayerPositionBarColor( new Color( 1.0f, 1.0f, 1.0f, 150.0f / 255.0f ) );
 					bOnPlayerPositionBar = true;
 					fOnPlayerPositionBarTime = 0.0f;
 					EffectSoundPlayPointer.PlayEffectSound( Sound_EffectPlay.EFFECT_SOUND.ES_RAINBOW_BALL );
