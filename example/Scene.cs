@@ -97,7 +97,7 @@ public class Scene
 
 		Players = new GameObject[3];
 		string[] colours = { "Red", "Green", "Blue" };
-		for( int i = 0; i < 3; ++i )
+		for( int i = 0; i < Players.Length; ++i )
 		{
 			Players[i] = new GameObject( "Player_" + colours[i] );
 			Players[i].tag = Players[i].name;
@@ -128,7 +128,7 @@ public class Scene
 		UIManagerPointer.CurrentScore = CurrentScore;
 
 		ShotBallManagerPointer.ShotPosiObject = new GameObject[13];
-		for( int i = 0; i < 13; ++i )
+		for( int i = 0; i < ShotBallManagerPointer.ShotPosiObject.Length; ++i )
 		{
 			ShotBallManagerPointer.ShotPosiObject[i] = new GameObject( "ShotPosition" );
 			ShotBallManagerPointer.ShotPosiObject[i].transform.localPosition = new Vector3( -60.0f + 10.0f * i, 0.0f, 100.0f );

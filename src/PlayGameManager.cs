@@ -113,7 +113,7 @@ public class PlayGameManager : MonoBehaviour {
 		PlayerBlue_Pointer.SetActive( false );
 
 		m_nMaxHeartCount = 5;
-		m_nCurrentHeartCount = 5;
+		m_nCurrentHeartCount = m_nMaxHeartCount;
 		m_nBestScore = SecurityPlayerPrefs.GetInt( "CatchBall_BestScore", 0 );
 		BestScoreUI.text = string.Format( "Best\r\n{0:N0}", m_nBestScore );
 

@@ -220,7 +220,7 @@ public class ShotBallManager: MonoBehaviour
 							TargetHeartShotBallCount = TargetHeartShotBallCount + 20;
 						}
 					}
-					HeartEnergyBar.rectTransform.sizeDelta = new Vector3(10,  855 * ((float)ShotBallCount / (float)TargetHeartShotBallCount ) );
+					HeartEnergyBar.rectTransform.sizeDelta = new Vector3(10,  855 * ((float)ShotBallCount / TargetHeartShotBallCount ) );
 
 					if(isbonustext )
 					{
