@@ -4,11 +4,11 @@ using UnityEngine;
 using ObnoTro;
 using Xunit;
 
-// One test a job of the design, each through the example's scene.
+// One test a job that the game does, each through the example's scene.
 public class JobTests : GameTest
 {
 	[Fact]
-	public void Job01_StartShowsTheMenuWithTheSavedBestAndTheLeaderboardButtonWhenSignedIn()
+	public void StartShowsTheMenuWithTheSavedBestAndTheLeaderboardButtonWhenSignedIn()
 	{
 		SecurityPlayerPrefs.Init( "CatchBall_Mem" );
 		SecurityPlayerPrefs.SetInt( "CatchBall_BestScore", 42 );
@@ -21,7 +21,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job02_ARoundStartsWithAPaddleFullHeartsMusicAndACountdown()
+	public void ARoundStartsWithAPaddleFullHeartsMusicAndACountdown()
 	{
 		Start();
 		scene.Click( "StartGame" );
@@ -39,7 +39,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job03_ThePaddleFollowsThePointerWithin58EitherSide()
+	public void ThePaddleFollowsThePointerWithin58EitherSide()
 	{
 		Start();
 		Play();
@@ -52,7 +52,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job04_BallsAreShotFromTheShotPositionsFasterOverTime()
+	public void BallsAreShotFromTheShotPositionsFasterOverTime()
 	{
 		Start();
 		Play();
@@ -68,7 +68,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job05_OwnColourScoresOnePlusTheComboAnotherColourCostsAHeart()
+	public void OwnColourScoresOnePlusTheComboAnotherColourCostsAHeart()
 	{
 		Start();
 		Play();
@@ -86,7 +86,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job06_AtTheDeadlineOnlyTheOwnColourResetsTheComboAndEveryBallIsRemoved()
+	public void AtTheDeadlineOnlyTheOwnColourResetsTheComboAndEveryBallIsRemoved()
 	{
 		Start();
 		Play();
@@ -104,7 +104,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job07_TheLettersLightInTurnAndHStartsABonusTimeOfTheOwnColour()
+	public void TheLettersLightInTurnAndHStartsABonusTimeOfTheOwnColour()
 	{
 		Start();
 		Play();
@@ -123,7 +123,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job08_WhenTheHeartsRunOutAWatchedAdRevivesOnceARound()
+	public void WhenTheHeartsRunOutAWatchedAdRevivesOnceARound()
 	{
 		Start();
 		Play();
@@ -149,7 +149,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job09_PauseStopsTimeAndMusicContinueResumesBacktomenuEndsTheRound()
+	public void PauseStopsTimeAndMusicContinueResumesBacktomenuEndsTheRound()
 	{
 		Start();
 		Play();
@@ -173,7 +173,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job10_ARoundEndsWithFinishThenTheMenuTheSavedBestTheLeaderboardAndAnAd()
+	public void ARoundEndsWithFinishThenTheMenuTheSavedBestTheLeaderboardAndAnAd()
 	{
 		Start();
 		Play();
@@ -194,7 +194,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job11_TheBackKeyTogglesTheQuitPopupOnTheMenuAndThePauseInPlay()
+	public void TheBackKeyTogglesTheQuitPopupOnTheMenuAndThePauseInPlay()
 	{
 		Start();
 		scene.Command( "escape" );
@@ -215,7 +215,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job12_TheMenusLeaderboardButtonShowsTheLeaderboard()
+	public void TheMenusLeaderboardButtonShowsTheLeaderboard()
 	{
 		Start();
 		scene.Click( "ShowLeaderboard" );
